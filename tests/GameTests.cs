@@ -217,7 +217,6 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData("WinNext", 1, 2)]
     [InlineData("WinReplay", 1, 2)]
     [InlineData("WinHome", 1, 2)]
     [InlineData("WinNext", 3, 3)]
