@@ -77,6 +77,7 @@ public static class Scenes
         var rifle = Obj("Rifle");
         rifle.transform.position = Eye;
         var gun = rifle.AddComponent<Fire>();
+        rifle.AddComponent<AudioSource>();
         gun.gunAnimator = rifle.AddComponent<Animator>();
         gun.gunFire = AudioClip.Create("shot", 44100, 1, 44100, false);
         gun.reload = AudioClip.Create("reload", 44100, 1, 44100, false);
@@ -171,10 +172,15 @@ public static class Scenes
         follower.path = path;
         follower.speed = 6;
         follower.turnSpeed = 3;
+        // Way_Points.Start holds a follower still unless it has a custom start node: here its first node.
+        follower.isCustomStart = true;
+        // PathWay runs in edit mode, so the saved scene already holds its nodes.
+        path.nodes = new Transform[nodes.Length];
         for (int i = 0; i < nodes.Length; i++)
         {
             var node = Obj(path.name + (i + 1), path);
             node.transform.position = nodes[i];
+            path.nodes[i] = node.transform;
             if (i == 0) follower.objectToMoveTowards = node.transform;
         }
         return follower;

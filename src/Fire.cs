@@ -119,7 +119,7 @@ public class Fire : MonoBehaviour {
 	{
 		if(ableToShoot)
 		{
-			gameObject.AddComponent<AudioSource>().PlayOneShot(gunFire);
+			GetComponent<AudioSource>().PlayOneShot(gunFire);
 			gunAnimator.Play("Take 001",-1,0.3f);
 			muzzle.SetActive(true);
 			GameVariables.bullets--;

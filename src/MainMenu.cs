@@ -32,7 +32,8 @@ public class MainMenu : MonoBehaviour {
 		}		
 		// Every third win that loads a stage through ok() shows the rating prompt first, with time
 		// stopped and input off until no() or review() runs.
-		if (GameVariables.reviewCount == 3) {
+		// The stage picker has no prompt, so after Next from the last stage it waits for the next stage.
+		if (GameVariables.reviewCount == 3 && reviewImage) {
 			GameVariables.reviewCount = 0;
 			Time.timeScale = 0;
 			objectivesScreen.gameObject.SetActive(false);

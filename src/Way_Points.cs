@@ -3,14 +3,14 @@ using UnityEngine;
 public class Way_Points : MonoBehaviour {
 	//object to move towards
 	public Transform objectToMoveTowards;
-	bool follow=true;//so that it starts by itself without being commanded by any way point
+	bool follow=true;//Start turns this off; a custom start node or setCustomStartNode turns it back on
 	public PathWay path;//target with this path
 	public float speed;//speed moving towards the target
 	public float turnSpeed;//turn speed towards the target
 	public int currentNodeIndex;//index of the current waypoint
 	Transform currentNodeTrasform;//to keep track of changing destinations
 	public bool isCustomStart;//needed for trains to start somewhere on path it is not necessary for cars,they always start from beginning
-	void start()
+	void Start()
 	{
 		follow=false;
 		Debug.Log("TrainWayPointFollow starts");
@@ -50,7 +50,7 @@ public class Way_Points : MonoBehaviour {
 			currentNodeIndex++;
 			objectToMoveTowards=path.nodes[currentNodeIndex];
 		}
-		if(path.isCircular && (path.nodes.Length-1)==currentNodeIndex)//if object needs to follow path again and again without stopping
+		if(path.isCircular && (path.nodes.Length-1)==currentNodeIndex && ((transform.position)-path.nodes[currentNodeIndex].transform.position).magnitude<2f)//if object needs to follow path again and again without stopping
 		{
 			currentNodeIndex=0;
 			objectToMoveTowards=path.nodes[currentNodeIndex];

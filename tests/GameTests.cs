@@ -168,6 +168,13 @@ public class GameTests
         Do("wait 0.1");
         Assert.Equal(1, crow.currentNodeIndex);
         Assert.NotEqual(0, (crow.transform.position - held).magnitude);
+
+        var hawk = new GameObject("Hawk").AddComponent<Way_Points>();
+        hawk.path = Find("ScareBirdPath").GetComponent<PathWay>();
+        hawk.isCustomStart = true;
+        hawk.objectToMoveTowards = Find("ScareBirdPath3").transform;
+        Do("wait 0.1");
+        Assert.Equal(2, hawk.currentNodeIndex);
     }
 
     [Fact]
@@ -231,9 +238,17 @@ public class GameTests
     [Fact]
     public void NextAfterTheLastStageGoesToThePicker()
     {
-        Play(10, 10);
+        // Three Nexts in a row, the last into the picker, which has no rating prompt.
+        Play(8, 8);
+        foreach (int target in new[] { 7, 4 })
+        {
+            Shoot(target);
+            Do("click WinNext", "click ObjectivesNext");
+        }
         Shoot(10);
         Assert.StartsWith("LevelSelection:", Do("click WinNext"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.Contains("RatePrompt", Do("click Select"));
     }
 
     [Fact]
