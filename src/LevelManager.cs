@@ -13,7 +13,7 @@ public class LevelManager : MonoBehaviour {
 	public Button fire;
 	public Button zoom;
 	public Button pausebtn;
-	bool shown = true;
+	bool showInterstitial = true;
 
 
 	// Update is called once per frame
@@ -43,12 +43,12 @@ public class LevelManager : MonoBehaviour {
 				// back off.
 				gameOver.gameObject.SetActive (true);
 				MoPubAds.showBanner ();
-				// The banner call repeats on every frame, but shown limits the interstitial to one
-				// per scene load. The flag resets only when the scene reloads.
-				if(shown)
+				// The banner call repeats on every frame, but showInterstitial limits the interstitial to
+				// one per scene load. The flag resets only when the scene reloads.
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 					
 				}
 
@@ -68,10 +68,10 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 			
 			}
@@ -91,10 +91,10 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 				
 			}
@@ -110,10 +110,10 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive (true);
 				gameOver.gameObject.SetActive(false);
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 			}
 		}
@@ -129,10 +129,10 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 				
 			}
@@ -148,10 +148,10 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive (true);
 				gameOver.gameObject.SetActive(false);
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 			}
 		}
@@ -169,10 +169,10 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 				
 			}
@@ -188,10 +188,10 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive (true);
 				gameOver.gameObject.SetActive(false);
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 			}
 		}
@@ -209,10 +209,10 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				MoPubAds.showBanner ();
 				pausebtn.enabled = false;
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 			}
 
@@ -227,10 +227,10 @@ public class LevelManager : MonoBehaviour {
 				MoPubAds.showBanner ();
 				LevelComplete.gameObject.SetActive (true);
 				gameOver.gameObject.SetActive(false);
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 			}
 		}
@@ -246,10 +246,10 @@ public class LevelManager : MonoBehaviour {
 				touchpanel.GetComponent<TouchInput>().enabled = false;
 				fire.enabled = false;
 				pausebtn.enabled = false;
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 			}
 
@@ -264,10 +264,10 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive (true);
 				MoPubAds.showBanner ();
 				gameOver.gameObject.SetActive(false);
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 			}
 		}
@@ -283,10 +283,10 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 				
 			}
@@ -302,10 +302,10 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive (true);
 				gameOver.gameObject.SetActive(false);
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 			}
 		}
@@ -322,10 +322,10 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 				
 			}
@@ -341,10 +341,10 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive (true);
 				gameOver.gameObject.SetActive(false);
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 			}
 		}
@@ -361,10 +361,10 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 
 			}
@@ -380,10 +380,10 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive (true);
 				gameOver.gameObject.SetActive(false);
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 			}
 		}
@@ -401,10 +401,10 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.showBanner ();
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 				
 			}
@@ -420,10 +420,10 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive (true);
 				MoPubAds.showBanner ();
 				gameOver.gameObject.SetActive(false);
-				if(shown)
+				if(showInterstitial)
 				{
 					MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
-					shown = false;
+					showInterstitial = false;
 				}
 			}
 		}
