@@ -8,7 +8,7 @@ public class Way_Points : MonoBehaviour {
 	public float speed;//speed moving towards the target
 	public float turnSpeed;//turn speed towards the target
 	public int currentNodeIndex;//index of the current waypoint
-	Transform currentNodeTrasform;//to keep track of changing destinations
+	Transform currentNodeTransform;//to keep track of changing destinations
 	public bool isCustomStart;//needed for trains to start somewhere on path it is not necessary for cars,they always start from beginning
 	void Start()
 	{
@@ -19,7 +19,7 @@ public class Way_Points : MonoBehaviour {
 			setCustomStartNode(objectToMoveTowards.gameObject);
 		}
 		else{
-			currentNodeTrasform=path.nodes[currentNodeIndex].transform;
+			currentNodeTransform=path.nodes[currentNodeIndex].transform;
 		}
 	}
 	void Update ()
@@ -54,7 +54,7 @@ public class Way_Points : MonoBehaviour {
 		{
 			currentNodeIndex=0;
 			objectToMoveTowards=path.nodes[currentNodeIndex];
-			currentNodeTrasform=path.nodes[currentNodeIndex].transform;
+			currentNodeTransform=path.nodes[currentNodeIndex].transform;
 		}
 	}
 	/// <summary>
@@ -67,7 +67,7 @@ public class Way_Points : MonoBehaviour {
 		path=path_;
 		currentNodeIndex=0;
 		objectToMoveTowards=path.nodes[currentNodeIndex];//set towards next destination
-		currentNodeTrasform=path.nodes[currentNodeIndex].transform;
+		currentNodeTransform=path.nodes[currentNodeIndex].transform;
 		follow=false;//stop the object untill it gets next command
 	}
 
@@ -83,7 +83,7 @@ public class Way_Points : MonoBehaviour {
 				Debug.Log("---->customNodeIndex:"+i);
 				currentNodeIndex=i;
 				objectToMoveTowards=path.nodes[i];
-				currentNodeTrasform=objectToMoveTowards.transform;
+				currentNodeTransform=objectToMoveTowards.transform;
 				break;
 			}
 		}
